@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class SplashManager : MonoBehaviour 
+{
+	public bool deletePrefs;
+	private float loadingValue=0.0f;
+
+	void Start () 
+	{
+		// When set, every saved PlayerPrefs key is wiped before the menu scene loads.
+		if(deletePrefs)
+		{
+			PlayerPrefs.DeleteAll ();
+		}
+
+		SceneManager.LoadScene (1);
+
+		Invoke ("Load",3.0f);
+	}
+	
+	void Load()
+	{
+		SceneManager.LoadScene (1);
+	}
+}
