@@ -1,0 +1,6 @@
+/// <summary>
+/// Payload of GameManager's UnityEvent.
+/// </summary>
+public class EventData
+{
+}
