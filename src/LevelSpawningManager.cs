@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Creates the saved level prefab, or reloads scene 3 when LevelCompleteScript.oneTimeInstantiate
-/// is set.
+/// Creates the saved level prefab, or, when LevelCompleteScript.oneTimeInstantiate is set, clears
+/// it and reloads scene 3 once.
 /// </summary>
 public class LevelSpawningManager : MonoBehaviour {
     public LevelData[] levels;
@@ -18,6 +18,7 @@ public class LevelSpawningManager : MonoBehaviour {
 
         else
         {
+            LevelCompleteScript.oneTimeInstantiate = false;
             Replay();
         }
     }

@@ -124,9 +124,9 @@ public class UIManager : MonoBehaviour {
         for(int i = 0; i < str.Length; i++)
         {
             char c = str[i];
-            // One character per 0.05 scaled seconds, appended to whatever the label already holds.
-            // A 40-character objective takes 2 seconds.
-            yield return new WaitForSeconds(0.05f);
+            // One character per 0.05 real seconds, so it types while time stands still, appended to
+            // whatever the label already holds. A 40-character objective takes 2 seconds.
+            yield return new WaitForSecondsRealtime(0.05f);
             objectiveText.text += "" + c;
         }
     }
