@@ -297,7 +297,6 @@ namespace UnityEngine
 
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         /// <summary>Moves along the object's own axes.</summary>
@@ -334,8 +333,6 @@ namespace UnityEngine
             var d = target - current;
             return d.magnitude <= maxDistanceDelta ? target : current + d * (maxDistanceDelta / d.magnitude);
         }
-
-        public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
     /// <summary>A rotation kept as Euler angles in degrees, applied z, then x, then y.</summary>
