@@ -38,7 +38,7 @@ public class GameManager : MonoBehaviour
         levelValue.transform.GetChild(currentLevel - 1).gameObject.SetActive(true);
 
         playerObject.transform.position = playerSpawnPoints[currentLevel-1].transform.position;
-        playerObject.transform.rotation = Quaternion.Euler(playerSpawnPoints[currentLevel - 1].transform.forward);
+        playerObject.transform.rotation = playerSpawnPoints[currentLevel - 1].transform.rotation;
         StartCoroutine(LevelCompletionRoutine());
     }
 

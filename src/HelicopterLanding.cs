@@ -19,8 +19,9 @@ public class HelicopterLanding : MonoBehaviour
     {
         if (!isCollide)
         {
-            // Moves 0.2 units every frame until the trigger is hit.
-            transform.Translate(-transform.up * 0.2f);
+            // Moves down its own axis 10 units a real second (0.2 a frame at 50 frames a second),
+            // also while the briefing holds scaled time, until the trigger is hit.
+            transform.Translate(-Vector3.up * 10f * Time.unscaledDeltaTime);
         }
         
     }

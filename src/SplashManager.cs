@@ -15,8 +15,6 @@ public class SplashManager : MonoBehaviour
 			PlayerPrefs.DeleteAll ();
 		}
 
-		SceneManager.LoadScene (1);
-
 		Invoke ("Load",3.0f);
 	}
 	

@@ -155,7 +155,7 @@ public class UIManager : MonoBehaviour {
                 LevelFail();
                 StopCoroutine(TimerValue());
             }
-            yield return new WaitForSeconds(0.01f);
+            yield return null;
         }
         
 
@@ -286,7 +286,7 @@ public class UIManager : MonoBehaviour {
         
         
 
-        SceneManager.LoadScene(1);
+        SceneManager.LoadScene(3);
         gameObject.SetActive(false);
         AdsManager.instance.ShowAd();
     }

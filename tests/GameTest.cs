@@ -31,7 +31,7 @@ public abstract class GameTest
     protected static void StartMenu()
     {
         Host.Start();
-        Do("wait 0.1");
+        Do("wait 3.1");
     }
 
     /// <summary>Picks the level from the menu with the cutscene seen, so gameplay loads.</summary>

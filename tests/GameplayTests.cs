@@ -109,10 +109,7 @@ public class GameplayTests : GameTest
         Do("click UIManager.ReplayButtonEvent");
         Assert.False(Shown("HUD"));
         Assert.Contains("Ad shown: video", Printed());
-        Do("wait 0.02");
-        Assert.Equal(1, Scene);
-
-        Do("click DogSelectionManager.SetLevelValue 1", "wait 1");
+        Do("wait 1");
         Assert.Equal(3, Scene);
         Assert.True(Shown("Level1(Clone)"));
         Assert.Equal(2, Printed().Split("Analytics: Start").Length - 1);

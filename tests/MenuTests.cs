@@ -9,7 +9,7 @@ public class MenuTests : GameTest
     {
         Host.Start();
         Assert.Equal(0, Scene);
-        Do("wait 0.1");
+        Do("wait 3.1");
         Assert.Equal(1, Scene);
         Assert.True(Shown("MenuCanvas/MainPanel"));
     }
@@ -21,7 +21,7 @@ public class MenuTests : GameTest
         StartMenu();
         Assert.Equal("5", TextOf("Coins"));
         Host.Start(deletePrefs: true);
-        Do("wait 0.1");
+        Do("wait 3.1");
         Assert.Equal("2000", TextOf("Coins"));
         Assert.Equal(2000, PrefsManager.GetCoinsValue());
     }
