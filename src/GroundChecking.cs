@@ -11,7 +11,7 @@ public class GroundChecking : MonoBehaviour
     public Text cutText;
     bool isOnce;
     public string s;
-    float value = 15f;
+    float fallSpeed = 15f;
     // Start is called before the first frame update
     void Start()
     {
@@ -24,7 +24,7 @@ public class GroundChecking : MonoBehaviour
         // Falls until the object's y reaches -85, then runs the save and scene change below.
         if (gameObject.transform.position.y > -85f)
         {
-            transform.Translate(new Vector3(0, (-1) * Time.deltaTime * value, 0));
+            transform.Translate(new Vector3(0, (-1) * Time.deltaTime * fallSpeed, 0));
             // Two seconds after the descent starts, the fall speed rises from 15 to 50 units per
             // second.
             Invoke("ValueSetter", 2f);
@@ -45,7 +45,7 @@ public class GroundChecking : MonoBehaviour
 
     void ValueSetter()
     {
-        value = 50f;
+        fallSpeed = 50f;
     }
 
     private void OnTriggerEnter(Collider other)

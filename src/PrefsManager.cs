@@ -35,9 +35,9 @@ public class PrefsManager : MonoBehaviour
     {
         return PlayerPrefs.GetInt(unlockedLevel, 1);
     }
-    public static void SetLockValue(int AdValue)
+    public static void SetLockValue(int lockValue)
     {
-        PlayerPrefs.SetInt(unlockedLevel, AdValue);
+        PlayerPrefs.SetInt(unlockedLevel, lockValue);
     }
     #endregion
 
