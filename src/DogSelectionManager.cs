@@ -247,7 +247,7 @@ public class DogSelectionManager : MonoBehaviour
             // was saved.
             coinValue = PrefsManager.GetCoinsValue() - dogVal ;
             PrefsManager.SetCoinsValue(coinValue);
-            coinText.text = "" + (coinValue);
+            coinText.text = "" + coinValue;
         }
 
         else if (PrefsManager.GetCoinsValue() >= dogVal && ActiveDog == 1)

@@ -5,17 +5,15 @@ using UnityEngine.UI;
 
 public class ShowCutSceneText : MonoBehaviour {
 
-    string test = "Free the land from enemies and shoot them !";
+    string cutSceneLine = "Free the land from enemies and shoot them !";
 	void Start () {
         StartCoroutine(Print());
 	}
 
     IEnumerator Print()
     {
-        string str = test;
-        for(int i = 0; i < str.Length; i++)
+        foreach (char c in cutSceneLine)
         {
-            char c = str[i];
             // One character every 0.1 scaled seconds, appended to the Text's existing content. The
             // 43-character line takes about 4.3 seconds.
             yield return new WaitForSeconds(0.1f);

@@ -120,10 +120,8 @@ public class UIManager : MonoBehaviour {
     {
         // Levels are 1-based, so level 1 reads ObjectiveText[0]. The array needs one entry per
         // level.
-        string str = ObjectiveText[PrefsManager.GetCurrentLevel()-1];
-        for(int i = 0; i < str.Length; i++)
+        foreach (char c in ObjectiveText[PrefsManager.GetCurrentLevel()-1])
         {
-            char c = str[i];
             // One character per 0.05 real seconds, so it types while time stands still, appended to
             // whatever the label already holds. A 40-character objective takes 2 seconds.
             yield return new WaitForSecondsRealtime(0.05f);
@@ -214,7 +212,7 @@ public class UIManager : MonoBehaviour {
 
     public void ShowLevelComplete()
     {
-        if ((Application.internetReachability == NetworkReachability.NotReachable))
+        if (Application.internetReachability == NetworkReachability.NotReachable)
         {
 
             Debug.Log("Error. Check internet connection!");
@@ -228,7 +226,7 @@ public class UIManager : MonoBehaviour {
         levelCompleteMenu.SetActive(true);
         Constants.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Complete, "World_01", "Stage_01", "Current Level is  " + currLevel, 0);
 
-        if ((Application.internetReachability == NetworkReachability.NotReachable))
+        if (Application.internetReachability == NetworkReachability.NotReachable)
         {
             Debug.Log("Error. Check internet connection!");
         }
@@ -248,7 +246,7 @@ public class UIManager : MonoBehaviour {
         levelFailMenu.SetActive(true);
         Constants.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Fail, "World_01", "Stage_01", "Current Level is  " + currLevel, 0);
         AdsManager.instance.ShowChartboost();
-        if ((Application.internetReachability == NetworkReachability.NotReachable))
+        if (Application.internetReachability == NetworkReachability.NotReachable)
         {
 
             Debug.Log("Error. Check internet connection!");
